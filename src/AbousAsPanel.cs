@@ -20,7 +20,7 @@ public class AbousAsPanel : MonoBehaviour
 
     public void OnClick_lorroFenButton()
     {
-        
+        Application.OpenURL(LorroFenSdk.WE_CHAT_URL);
     }
 
     public void OnClick_qqButtonn()
@@ -36,6 +36,7 @@ public class AbousAsPanel : MonoBehaviour
 
     public void OnClick_phoneButton()
     {
+        LorroFenAdManager.Instance.CallPhone(LorroFenSdk.PHONE_NUMBER_SERVICE);
     }
 
     void Update()

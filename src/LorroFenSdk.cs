@@ -395,6 +395,7 @@ public class LorroFenSdk : ILorroFenSdk
     /// <param name="oneDayPass">间隔一天后提示的内容</param>
     public void SetNotificationText(string title, string longTimePass, string oneDayPass)
     {
+        CallMethod("SetNotificationText", title, longTimePass, oneDayPass);
     }
 
     /// <summary>
@@ -402,6 +403,7 @@ public class LorroFenSdk : ILorroFenSdk
     /// </summary>
     public void SetLevel(int level)
     {
+        CallMethod("SetLevel", level);
     }
 
     /// <summary>
