@@ -144,11 +144,6 @@ namespace UnityEngine
             }
         }
 
-        public void SendMessage(string methodName)
-        {
-            SendMessage(methodName, null);
-        }
-
         /// <summary>
         /// Calls the named method on every component, private ones included. Inactive objects get
         /// nothing; a message that no component takes logs an error.
@@ -752,13 +747,13 @@ namespace UnityEngine
             const float radius = 0.5f;
             hitInfo = new RaycastHit();
             Vector3 d = direction.normalized;
-            foreach (GameObject go in GameObjects())
+            foreach (GameObject go in Engine.objects)
             {
                 Collider collider = go.GetComponent<Collider>();
                 Vector3 toCentre = go.transform.position - origin;
                 float along = Vector3.Dot(toCentre, d);
                 float aside = Vector3.Dot(toCentre, toCentre) - along * along;
-                if (collider == null || aside > radius * radius)
+                if (collider == null || !go.activeSelf || aside > radius * radius)
                 {
                     continue;
                 }
@@ -770,11 +765,6 @@ namespace UnityEngine
                 }
             }
             return hitInfo.collider != null;
-        }
-
-        private static List<GameObject> GameObjects()
-        {
-            return Engine.objects.FindAll(delegate(GameObject go) { return go.activeSelf; });
         }
     }
 
