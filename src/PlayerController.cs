@@ -330,9 +330,6 @@ public class PlayerController : MonoBehaviour {
 		str = myTouchController.GetAxis("Horizontal");
 		spd = myTouchController.GetAxis("Vertical");
 		
-		// May reload the scene (number keys) or pause the game.
-		KeyboardInput();
-		
 		// Time.deltaTime inside FixedUpdate is the fixed step, so a sprint lasts about 35 steps at
 		// the default 0.02 s.
 		if (runFlag) {
@@ -392,6 +389,9 @@ public class PlayerController : MonoBehaviour {
 	/// The side check runs before the LevelEnd test, so it still acts after the level ends.
 	/// </summary>
 	void Update(){
+		// Key-downs last one frame, so keys are read once a frame, as FixedUpdate did: not while
+		// paused, nor once the level has ended. May reload the scene or pause the game.
+		if(Time.timeScale != 0 && GameGlobalInfo.GlobalInfo.gameState != GameGlobalInfo.GlobalInfo.enumGameState.LevelEnd) KeyboardInput();
 		
 		Vector3 forward = transform.position;
 		Vector3 right = transform.TransformDirection(1, 0, 0);
@@ -620,13 +620,13 @@ public class PlayerController : MonoBehaviour {
 		Application.Quit();
 	}
 	public void quitNoButtonPress(){
-		// Undoes the timeScale 0 set by GamePause.
-		Time.timeScale = 1;
+		// Undoes GamePause: timeScale, controls, fade and music.
+		FadeOutScreen();
 		exitWin.SetActive(false);
 	}
 	
 	/// <summary>
-	/// Called from FixedUpdate. Keys 1–6 select levels 0–5 and reload GamePlay, and they fire for
+	/// Called from Update. Keys 1–6 select levels 0–5 and reload GamePlay, and they fire for
 	/// as long as the key is held.
 	/// </summary>
 	private void KeyboardInput(){

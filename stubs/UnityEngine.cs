@@ -259,7 +259,14 @@ namespace UnityEngine
             }
         }
 
-        public const float frameSeconds = 0.02f;
+        /// <summary>
+        /// A frame's length; physics steps of fixedSeconds run as scaled time builds up, so a
+        /// frame may hold none or several.
+        /// </summary>
+        public static float frameSeconds = 0.02f;
+        public const float fixedSeconds = 0.02f;
+        internal static bool stepping;
+        private static float fixedTime;
 
         /// <summary>
         /// Builds the scene of that name; the host registers it.
@@ -274,12 +281,13 @@ namespace UnityEngine
         private static double time;
 
         /// <summary>
-        /// Destroys every object not kept, then builds the scene; its objects are awakened after
-        /// the builder returns, so the fields that it set are there.
+        /// Destroys every object not kept and restarts the physics clock, then builds the scene; its
+        /// objects are awakened after the builder returns, so the fields that it set are there.
         /// </summary>
         public static void LoadScene(string name)
         {
             pendingLevel = null;
+            fixedTime = 0;
             foreach (GameObject go in objects.ToArray())
             {
                 if (!go.kept)
@@ -313,7 +321,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// One frame of 0.02 s: Start, FixedUpdate and Rigidbody motion (not while paused), Update,
+        /// One frame: Start, the physics steps due (FixedUpdate and Rigidbody motion), Update,
         /// coroutines, OnGUI, then a pending level load.
         /// </summary>
         public static void RunFrame()
@@ -333,7 +341,9 @@ namespace UnityEngine
                     }
                 }
             }
-            if (Time.timeScale != 0)
+            fixedTime += Time.deltaTime;
+            stepping = true;
+            for (; fixedTime >= fixedSeconds - 1e-6f; fixedTime -= fixedSeconds)
             {
                 Broadcast("FixedUpdate");
                 foreach (Component component in Live())
@@ -341,10 +351,11 @@ namespace UnityEngine
                     Rigidbody body = component as Rigidbody;
                     if (body != null)
                     {
-                        body.transform.position += body.velocity * frameSeconds;
+                        body.transform.position += body.velocity * fixedSeconds;
                     }
                 }
             }
+            stepping = false;
             Broadcast("Update");
             foreach (Routine routine in routines.ToArray())
             {
@@ -948,7 +959,7 @@ namespace UnityEngine
 
         public static float deltaTime
         {
-            get { return Engine.frameSeconds * timeScale; }
+            get { return (Engine.stepping ? Engine.fixedSeconds : Engine.frameSeconds) * timeScale; }
         }
     }
 

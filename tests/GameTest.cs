@@ -24,6 +24,7 @@ public abstract class GameTest
         GlobalInfo.selLevelNo = 0;
         GlobalInfo.groundFlag = false;
         Time.timeScale = 1;
+        Engine.frameSeconds = 0.02f;
         AudioListener.volume = 1;
         LocalizationManager.CurrentLanguage = "English";
         Application.platform = RuntimePlatform.Android;

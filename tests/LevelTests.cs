@@ -77,7 +77,8 @@ public class LevelTests : GameTest
     public void UpArrowSprintsForwardWithNoInputThenWalks()
     {
         StartLevel(0);
-        Run("key UpArrow", "frames 1");
+        // The key is read in Update, after the frame's physics step; the sprint moves from the next.
+        Run("key UpArrow", "frames 2");
         Assert.Equal(new Vector3(0, 0, 3500), Velocity);
         Assert.Equal(7, Player.playerAnimation["PlayerWalk"].speed);
         Run("frames 30");
@@ -233,6 +234,10 @@ public class LevelTests : GameTest
         Run("Player quitNoButtonPress");
         Assert.Equal(1, Time.timeScale);
         Assert.False(Player.exitWin.activeSelf);
+        Assert.True(Player.uiControlls.activeSelf);
+        Assert.True(Player.myTouchController.gameObject.activeSelf);
+        Assert.Equal(Color.clear, Player.fadePlane.GetComponent<Renderer>().material.color);
+        Assert.True(Player.gameAudioSource.isPlaying);
 
         Run("Player quitYesButtonPress");
         Assert.True(Application.quitRequested);
@@ -247,9 +252,16 @@ public class LevelTests : GameTest
     public void EscapePausesAndNumberKeySelectsLevel()
     {
         StartLevel(0);
-        Run("key Escape", "frames 1");
+        // A frame too short for a physics step still takes the key, once, and not while paused.
+        Engine.frameSeconds = 0.01f;
+        Run("key Escape", "frames 1", "key Escape", "frames 1");
         Assert.Equal(0, Time.timeScale);
         Assert.True(Player.pauseWin.activeSelf);
+        Assert.Single(Activity.calls.FindAll(delegate(string call) { return call.StartsWith("ShowInterstitial"); }));
+        // A frame long enough for two physics steps pauses once.
+        Engine.frameSeconds = 0.04f;
+        Run("Player GameResume", "key Escape", "frames 1");
+        Assert.Equal(2, Activity.calls.FindAll(delegate(string call) { return call.StartsWith("ShowInterstitial"); }).Count);
 
         Run("Player GameResume", "key Alpha3", "frames 2");
         Assert.Equal(2, GlobalInfo.selLevelNo);
