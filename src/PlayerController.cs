@@ -62,7 +62,7 @@ public class PlayerController : MonoBehaviour {
 	private Vector2 enemyTargetSize;
 	private GameObject[] objs;
 	/// <summary>
-	/// Sprint length in seconds. FadeInScreen also uses it as the fade blend, giving 70% black.
+	/// Sprint length in seconds.
 	/// </summary>
 	private const float runSeconds = 0.7f;
 	
@@ -82,7 +82,7 @@ public class PlayerController : MonoBehaviour {
 	public GameObject fadePlane;
 	//Water fade plane
 	private CharacterController charact;
-	private RaycastHit hit_0;
+	private RaycastHit hit;
 	/// <summary>
 	/// Targets at or beyond this distance get no marker.
 	/// </summary>
@@ -393,14 +393,14 @@ public class PlayerController : MonoBehaviour {
 		// paused, nor once the level has ended. May reload the scene or pause the game.
 		if(Time.timeScale != 0 && GameGlobalInfo.GlobalInfo.gameState != GameGlobalInfo.GlobalInfo.enumGameState.LevelEnd) KeyboardInput();
 		
-		Vector3 forward = transform.position;
+		Vector3 origin = transform.position;
 		Vector3 right = transform.TransformDirection(1, 0, 0);
 		
 		// Casts 2 units along the local right axis. A "Block_R" hit pushes the player back along
 		// local -Z at 3 units/s and skips steering for this frame.
-		if (Physics.Raycast(forward, right, out hit_0, 2f)) {		
+		if (Physics.Raycast(origin, right, out hit, 2f)) {		
 			
-			if (hit_0.collider.tag == "Block_R") {
+			if (hit.collider.tag == "Block_R") {
 				transform.Translate(-Vector3.forward*3*Time.deltaTime);
 				
 				return;
@@ -457,20 +457,18 @@ public class PlayerController : MonoBehaviour {
 				
 				if(direction >= 0.5f){
 								
-					float DistanceHide = Vector3.Distance(objs[i].transform.position,transform.position);
+					float distance = Vector3.Distance(objs[i].transform.position,transform.position);
 					
-					if(DistanceSee > DistanceHide && objs[i].gameObject != null){		
+					if(DistanceSee > distance && objs[i].gameObject != null){		
 						
-						dir = (objs[i].transform.position - Camera.main.GetComponent<Camera>().transform.position).normalized;
+						dir = (objs[i].transform.position - Camera.main.transform.position).normalized;
 						
-						direction = Vector3.Dot(dir, Camera.main.GetComponent<Camera>().transform.forward);
+						direction = Vector3.Dot(dir, Camera.main.transform.forward);
 						
 						if(direction > -0.5f)
 						{
 				
-							screenPos = Camera.main.GetComponent<Camera>().WorldToScreenPoint(objs[i].transform.position);
-							
-							float dist = Vector3.Distance(transform.position, objs[i].transform.position);
+							screenPos = Camera.main.WorldToScreenPoint(objs[i].transform.position);
 							
 							// GUI y runs downward and screen y upward, hence Screen.height - y.
 							// The marker is centred horizontally and its bottom edge sits on the
@@ -590,7 +588,7 @@ public class PlayerController : MonoBehaviour {
 		myTouchController.gameObject.SetActive(false);
 		uiControlls.SetActive(false);
 		
-		fadePlane.GetComponent<Renderer>().material.color = Color.Lerp (Color.clear, Color.black, runSeconds);
+		fadePlane.GetComponent<Renderer>().material.color = Color.Lerp (Color.clear, Color.black, 0.7f);
 		gameAudioSource.Stop();
 	}
 	private void FadeOutScreen(){
