@@ -101,7 +101,7 @@ public class LorroFenSdk : ILorroFenSdk
     /// Fire-and-forget call. The global switch is checked first, so a disabled SDK stays silent
     /// even on Android. Off Android it returns without logging.
     /// </summary>
-    public void CallMethod(string name, params object[] agrus)
+    public void CallMethod(string name, params object[] args)
     {
         if (!LorroFenSdkManager.ENABLE)
         {
@@ -116,15 +116,15 @@ public class LorroFenSdk : ILorroFenSdk
             else
             {
                 // With no arguments, the overload that takes only a name is used.
-                if (agrus.Length > 0)
+                if (args.Length > 0)
                 {
-                    _aJavaObject.Call(name, agrus);
+                    _aJavaObject.Call(name, args);
                 }
                 else
                 {
                     _aJavaObject.Call(name);
                 }
-                Debug.Log("Call java method : " + name + " , agrus : " + agrus);
+                Debug.Log("Call java method : " + name + " , args : " + args);
             }
         }
     }
@@ -133,7 +133,7 @@ public class LorroFenSdk : ILorroFenSdk
     /// Same guards as the void form, but every failure path returns default(T). A false result can
     /// mean disabled, not Android, no activity, or a real false from Java.
     /// </summary>
-    public T CallMethod<T>(string name, params object[] agrus)
+    public T CallMethod<T>(string name, params object[] args)
     {
         if (!LorroFenSdkManager.ENABLE)
         {
@@ -148,8 +148,8 @@ public class LorroFenSdk : ILorroFenSdk
             }
             else
             {
-                Debug.Log("Call java method : " + name + " , agrus : " + agrus);
-                return _aJavaObject.Call<T>(name, agrus);
+                Debug.Log("Call java method : " + name + " , args : " + args);
+                return _aJavaObject.Call<T>(name, args);
             }
         }
         else
@@ -311,7 +311,7 @@ public class LorroFenSdk : ILorroFenSdk
     /// <summary>
     /// 查看是否测试环境
     /// </summary>
-    public bool IsTestEvn()
+    public bool IsTestEnv()
     {
         return CallMethod<bool>("IsTestEnv");
     }
