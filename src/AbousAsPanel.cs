@@ -25,8 +25,7 @@ public class AbousAsPanel : MonoBehaviour
 
     public void OnClick_qqButtonn()
     {
-        string qqNumber = LorroFenSdk.QQ_SERVICE;
-        LorroFenAdManager.Instance.SkipQQ(qqNumber);
+        LorroFenAdManager.Instance.SkipQQ(LorroFenSdk.QQ_SERVICE);
     }
 
     public void OnClick_emailButton()

@@ -37,8 +37,7 @@ public class LorroFenSdkCallback : MonoBehaviour
 		string[] result = data.Split('_');
 		if (result.Length == 2 && result[0].Equals("succ")) {
 			// For "succ_ABC" the id passed on is "ABC". Any other shape is dropped silently.
-			var adId = result[1];
-			LorroFenSdkManager.Instance.InvokeRedeemCallback (adId);
+			LorroFenSdkManager.Instance.InvokeRedeemCallback (result[1]);
 		}else{
         }
 
@@ -53,8 +52,7 @@ public class LorroFenSdkCallback : MonoBehaviour
 
         if (data.Length == 2 && data [0].Equals ("succ")) {
             // Only the part after "succ_" reaches the check-pay callback.
-            var payResult = data[1];
-            LorroFenSdkManager.Instance.InvokeCheckPayCallback(payResult);
+            LorroFenSdkManager.Instance.InvokeCheckPayCallback(data[1]);
 
         } else { }
     }
